@@ -76,15 +76,26 @@ namespace WebApplication
                 string queryDelete = "delete from usuarios where id_usu = @id_usu";
 
                 //Determinação do modo
+                DataRow linha = _dsUsuarios.Tables[0].Rows.Find(usu.id_usu) ?? _dsUsuarios.Tables[0].Rows.Add(usu.id_usu);
+                linha.AcceptChanges();
                 if (_usuariosAux.Any(u => u.id_usu == usu.id_usu))
                     if (acao == Utils.Acao.InsertOuUpdate)
+                    {
                         _daUsuarios.UpdateCommand = CriarComando(queryUpdate, usu);
+                        linha.SetModified();
+                    }
                     else
+                    {
                         _daUsuarios.DeleteCommand = CriarComando(queryDelete, usu);
+                        linha.Delete();
+                    }
                 else
                 {
                     if (acao == Utils.Acao.InsertOuUpdate)
+                    {
                         _daUsuarios.InsertCommand = CriarComando(queryInsert, usu);
+                        linha.SetAdded();
+                    }
                 }
                     
 
@@ -94,13 +105,14 @@ namespace WebApplication
             }
             catch (System.Exception)
             {                
+                _dsUsuarios.RejectChanges();
                 return false;
             }
         }
 
         private static SQLiteCommand CriarComando(string query, USUARIO usu)
         {
-            SQLiteCommand cmd = new SQLiteCommand(query);
+            SQLiteCommand cmd = new SQLiteCommand(query, _daUsuarios.SelectCommand.Connection);
             AdicionarParametro(cmd, "@id_usu", usu.id_usu);
             AdicionarParametro(cmd, "@nome", usu.nome);
             AdicionarParametro(cmd, "@fone", usu.fone);

@@ -1,0 +1,73 @@
+using System;
+using System.Data.SQLite;
+using System.IO;
+using System.Linq;
+using System.Web;
+using System.Web.Hosting;
+using WebApplication;
+using WebApplication.DTO;
+using Xunit;
+
+// DbManager as Global.asax joins it: Server set, Open() on the copy of db/database.db in the test's folder.
+public class DbManagerTests
+{
+    class Requisicao : SimpleWorkerRequest
+    {
+        public Requisicao() : base("", "", null) { }
+        public override string MapPath(string caminho) => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, caminho.TrimStart('/'));
+    }
+
+    static DbManagerTests()
+    {
+        AppDomain.CurrentDomain.SetData(".appVPath", "/");
+        DbManager.Server = new HttpContext(new Requisicao()).Server;
+        DbManager.Open();
+    }
+
+    static object Sql(string comando)
+    {
+        using (var conexao = new SQLiteConnection("Data Source=" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "db/database.db")))
+        {
+            conexao.Open();
+            return new SQLiteCommand(comando, conexao).ExecuteScalar();
+        }
+    }
+
+    [Fact]
+    public void OpenListaOsUsuarios()
+    {
+        Sql("insert into usuarios (nome, login) values ('Ana', 'ana')");
+        Assert.True(DbManager.Open());
+        Assert.Equal("Ana", DbManager.Usuarios().Single(u => u.login == "ana").nome);
+    }
+
+    [Fact]
+    public void UpdateInsereAlteraEExclui()
+    {
+        Assert.True(new USUARIO { nome = "Bia", login = "bia", senha = "x" }.Update(Utils.Acao.InsertOuUpdate));
+        Assert.NotNull(Sql("select data_cadastro from usuarios where login = 'bia'"));
+        DbManager.Open();
+        USUARIO bia = DbManager.Usuarios().Single(u => u.login == "bia");
+        bia.fone = "3333-4444";
+        Assert.True(bia.Update(Utils.Acao.InsertOuUpdate));
+        DbManager.Open();
+        Assert.Equal("3333-4444", DbManager.Usuarios().Single(u => u.login == "bia").fone);
+        Assert.True(bia.Update(Utils.Acao.Delete));
+        DbManager.Open();
+        Assert.DoesNotContain(DbManager.Usuarios(), u => u.login == "bia");
+    }
+
+    [Fact]
+    public void UpdateRetornaFalseQuandoOComandoFalha()
+    {
+        Sql("alter table usuarios rename to outra");
+        try
+        {
+            Assert.False(new USUARIO { nome = "Caio" }.Update(Utils.Acao.InsertOuUpdate));
+        }
+        finally
+        {
+            Sql("alter table outra rename to usuarios");
+        }
+    }
+}
