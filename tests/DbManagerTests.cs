@@ -26,7 +26,7 @@ public class DbManagerTests
 
     static object Sql(string comando)
     {
-        using (var conexao = new SQLiteConnection("Data Source=" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "db/database.db")))
+        using (var conexao = new SQLiteConnection("Data Source=" + DbManager.Server.MapPath("db/database.db")))
         {
             conexao.Open();
             return new SQLiteCommand(comando, conexao).ExecuteScalar();
