@@ -72,7 +72,7 @@ namespace WebApplication
             {
                 //Comandos
                 string queryUpdate = "update usuarios SET nome = @nome,fone = @fone,celular = @celular ,email = @email,login = @login,senha = @senha where id_usu = @id_usu";
-                string queryInsert = "insert into usuarios (nome,fone,celular,email,login,senha) values (@nome,@fone,@celular,@email,@login,@senha)";
+                string queryInsert = "insert into usuarios (nome,fone,celular,email,login,senha) values (@nome,@fone,@celular,@email,@login,@senha); select last_insert_rowid() as id_usu";
                 string queryDelete = "delete from usuarios where id_usu = @id_usu";
 
                 //Determinação do modo
@@ -94,6 +94,7 @@ namespace WebApplication
                     if (acao == Utils.Acao.InsertOuUpdate)
                     {
                         _daUsuarios.InsertCommand = CriarComando(queryInsert, usu);
+                        _daUsuarios.InsertCommand.UpdatedRowSource = UpdateRowSource.FirstReturnedRecord;
                         linha.SetAdded();
                     }
                 }
@@ -101,6 +102,16 @@ namespace WebApplication
 
                 //Execução dos comendos
                 _daUsuarios.Update(_dsUsuarios);
+
+                //Atualização das listas
+                _usuarios.RemoveAll(u => u.id_usu == usu.id_usu);
+                _usuariosAux.RemoveAll(u => u.id_usu == usu.id_usu);
+                if (acao == Utils.Acao.InsertOuUpdate)
+                {
+                    usu.id_usu = linha["id_usu"].ToInt();
+                    _usuarios.Add(usu);
+                    _usuariosAux.Add(usu);
+                }
                 return true;
             }
             catch (System.Exception)

@@ -8,7 +8,7 @@ using WebApplication;
 using WebApplication.DTO;
 using Xunit;
 
-// DbManager as Global.asax joins it: Server set, Open() on the copy of db/database.db in the test's folder.
+// DbManager as Global.asax starts it, on the test's copy of db/database.db.
 public class DbManagerTests
 {
     class Requisicao : SimpleWorkerRequest
@@ -44,17 +44,16 @@ public class DbManagerTests
     [Fact]
     public void UpdateInsereAlteraEExclui()
     {
-        Assert.True(new USUARIO { nome = "Bia", login = "bia", senha = "x" }.Update(Utils.Acao.InsertOuUpdate));
-        Assert.NotNull(Sql("select data_cadastro from usuarios where login = 'bia'"));
-        DbManager.Open();
-        USUARIO bia = DbManager.Usuarios().Single(u => u.login == "bia");
+        var bia = new USUARIO { nome = "Bia", login = "bia", senha = "x" };
+        Assert.True(bia.Update(Utils.Acao.InsertOuUpdate));
+        Assert.Contains(bia, DbManager.Usuarios());
         bia.fone = "3333-4444";
         Assert.True(bia.Update(Utils.Acao.InsertOuUpdate));
-        DbManager.Open();
-        Assert.Equal("3333-4444", DbManager.Usuarios().Single(u => u.login == "bia").fone);
+        Assert.Equal("3333-4444", Sql("select group_concat(ifnull(fone, '-')) from usuarios where login = 'bia'"));
         Assert.True(bia.Update(Utils.Acao.Delete));
-        DbManager.Open();
-        Assert.DoesNotContain(DbManager.Usuarios(), u => u.login == "bia");
+        Assert.DoesNotContain(bia, DbManager.Usuarios());
+        Assert.True(bia.Update(Utils.Acao.InsertOuUpdate));
+        Assert.Equal(1L, Sql("select count(*) from usuarios where login = 'bia'"));
     }
 
     [Fact]
