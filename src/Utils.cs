@@ -46,6 +46,7 @@ namespace WebApplication
             Response.AddHeader("Content-Length", lBytes.Length.ToString());
             Response.Flush();
             Response.BinaryWrite(lBytes);
+            Response.End();
         }
 
 
