@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
-# Serves src/ at http://127.0.0.1:$PORT/Index.aspx (PORT defaults to 8080) until stopped:
-# fastcgi-mono-server4 on PORT+1 behind nginx on PORT, both on 127.0.0.1.
+# Serves src/ at http://127.0.0.1:$PORT/Index.aspx (PORT 8080 by default) until stopped:
+# nginx on PORT, fastcgi-mono-server4 on PORT+1.
 set -e
 PORT=${PORT:-8080}
 site=$(cd "$(dirname "$0")/src" && pwd)

@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Builds the site, starts it with start.sh, runs the tests against it, stops it.
+# Builds the site, starts it, runs the tests against it, stops it.
 set -e
 cd "$(dirname "$0")"
 export PORT=${PORT:-8080}
