@@ -19,7 +19,7 @@
         <p><label>Conceitos<br /><asp:TextBox ID="tbxConceitos" runat="server" OnTextChanged="tbx_OnTextChanged" /></label></p>
         <p><label>Eventos<br /><asp:TextBox ID="tbxEventos" runat="server" OnTextChanged="tbx_OnTextChanged" /></label></p>
         <p>
-            <asp:LinkButton ID="btnSalvar" runat="server" Text="Salvar" OnClick="BtnClick__" />
+            <asp:LinkButton ID="btnSalvar" runat="server" Text="Salvar" OnClick="btnSalvar_OnClick" />
             <asp:LinkButton ID="btnExportarPDF" runat="server" Text="Exportar PDF" OnClick="btnExportarPDF_OnClick" />
         </p>
         <asp:ListBox ID="ltbProjetos" runat="server" />

@@ -31,7 +31,7 @@ namespace WebApplication
         protected void Page_Load(object sender, EventArgs e)
         {
         }
-        protected void BtnClick__(object sender, EventArgs e)
+        protected void btnSalvar_OnClick(object sender, EventArgs e)
         {
             ViewState["PAGINA_ATUAL"] = "diagrama";
         }
