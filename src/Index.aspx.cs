@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Microsoft.Reporting.WinForms;
@@ -93,7 +92,7 @@ namespace WebApplication
             localReport.ReportPath = Server.MapPath("Report1.rdlc");
             localReport.EnableExternalImages = true;
             Byte[] mybytes = localReport.Render("pdf");
-            Response.RelatorioDownload(mybytes.ToArray(), "Relatorio", "pdf");
+            Response.RelatorioDownload(mybytes, "Relatorio", "pdf");
         }
     }
 }
