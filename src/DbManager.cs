@@ -39,17 +39,17 @@ namespace WebApplication
                 _daUsuarios = new SQLiteDataAdapter("select id_usu,nome,fone,celular,email,login,senha,strftime('%d/%m/%Y %H:%M:%S',data_cadastro) AS data_cadastro from usuarios", _strConn);
                 _daUsuarios.MissingSchemaAction = System.Data.MissingSchemaAction.AddWithKey;
                 _daUsuarios.Fill(_dsUsuarios);
-                foreach (var row in _dsUsuarios.Tables[0].DefaultView)
+                foreach (DataRowView row in _dsUsuarios.Tables[0].DefaultView)
                 {
 
                     USUARIO usu = new USUARIO();
-                    usu.id_usu = ((DataRowView)row).Row.ItemArray[0].ToInt();
-                    usu.nome = ((DataRowView)row).Row.ItemArray[1].ToString();
-                    usu.fone = ((DataRowView)row).Row.ItemArray[2].ToString();
-                    usu.celular = ((DataRowView)row).Row.ItemArray[3].ToString();
-                    usu.email = ((DataRowView)row).Row.ItemArray[4].ToString();
-                    usu.login = ((DataRowView)row).Row.ItemArray[5].ToString();
-                    usu.senha = ((DataRowView)row).Row.ItemArray[6].ToString();
+                    usu.id_usu = row.Row.ItemArray[0].ToInt();
+                    usu.nome = row.Row.ItemArray[1].ToString();
+                    usu.fone = row.Row.ItemArray[2].ToString();
+                    usu.celular = row.Row.ItemArray[3].ToString();
+                    usu.email = row.Row.ItemArray[4].ToString();
+                    usu.login = row.Row.ItemArray[5].ToString();
+                    usu.senha = row.Row.ItemArray[6].ToString();
                     _usuarios.Add(usu);
                     _usuariosAux.Add(usu);
                 }
