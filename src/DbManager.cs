@@ -34,8 +34,6 @@ namespace WebApplication
                 _usuarios = new List<USUARIO>();
                 _usuariosAux = new List<USUARIO>();
 
-                new SQLiteConnection(_strConn);
-
                 _daUsuarios = new SQLiteDataAdapter("select id_usu,nome,fone,celular,email,login,senha,strftime('%d/%m/%Y %H:%M:%S',data_cadastro) AS data_cadastro from usuarios", _strConn);
                 _daUsuarios.MissingSchemaAction = System.Data.MissingSchemaAction.AddWithKey;
                 _daUsuarios.Fill(_dsUsuarios);
