@@ -25,10 +25,10 @@ namespace WebApplication
 
         public static bool Open()
         {
-            string _SQLiteConnStr = Server.MapPath(@"db/database.db");
-            if (File.Exists(_SQLiteConnStr))
+            string caminhoBanco = Server.MapPath(@"db/database.db");
+            if (File.Exists(caminhoBanco))
             {
-                _strConn = String.Format(_strConn, _SQLiteConnStr);
+                _strConn = String.Format(_strConn, caminhoBanco);
 
                 _dsUsuarios = new DataSet();
                 _usuarios = new List<USUARIO>();
