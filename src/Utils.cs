@@ -33,9 +33,7 @@ namespace WebApplication
 
         public static int ToInt(this object val)
         {
-            int num = 0;
-            num = int.TryParse(val.ToString(), out num) ? num : 0;
-            return num;
+            return int.TryParse(val.ToString(), out int num) ? num : 0;
         }
 
         public static void RelatorioDownload(this HttpResponse Response, byte[] lBytes, string sFileName, string aTipoExporta = "PDF")
